@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+namespace AnalytiAll
+{
+	/// <summary>
+	/// Parameterless callback used for this namespace's events.
+	/// </summary>
+	public delegate void EmptyEventHandler();
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CustomCode
+{
+    /// <summary>
+    /// Parameterless callback used for this namespace's events.
+    /// </summary>
+    public delegate void EmptyEventHandler();
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Obstacle : MonoBehaviour {
+
+	/// <summary>
+	/// Set per obstacle in the inspector; nothing in this class reads it.
+	/// </summary>
+	public int NeedAction;
+
+
+}
