@@ -50,6 +50,7 @@ public class CustomeSoundPlayer : MonoBehaviour {
 		else
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 
 		DontDestroyOnLoad(this);

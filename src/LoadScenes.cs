@@ -4,7 +4,6 @@ using SceneManager = UnityEngine.SceneManagement.SceneManager;
 using System.Collections;
 using AssetBundles;
 using System.Collections.Generic;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 

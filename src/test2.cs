@@ -1,12 +1,8 @@
 using UnityEngine;
-using UnityEngine.Scripting;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
-using Stores;
 
 using AnalytiAll;
 using AlraTec;
@@ -526,7 +522,7 @@ public class test2 : MonoBehaviour
 			StateGamePlay = false;
 			if (!Instance.continued) {
 
-				ButtonController.instance.Lose ();
+				ButtonController.instance.ContinueScreen ();
 
 			} else
 			{

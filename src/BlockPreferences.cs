@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BlockPreferences : MonoBehaviour {
+	public float Length;
+	public BlockChange blockChange;
+}
