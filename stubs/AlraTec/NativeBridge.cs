@@ -8,8 +8,8 @@ namespace AlraTec
 	public class NativeBridge : INativeBridge
 	{
 		public static NativeBridge instance;
+		public bool adDisabled;
 		string listener, crossListener;
-		bool adDisabled;
 
 		public NativeBridge() { instance = this; }
 

@@ -38,6 +38,7 @@ namespace UnityEngine
 			contacts.Clear();
 			Time.time = fixedTime = 0;
 			Time.timeScale = 1;
+			SceneManager.Reset();
 		}
 
 		public static void Run(float seconds)

@@ -28,6 +28,11 @@ namespace UnityEngine
 			}
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return System.Linq.Enumerable.ToArray(Engine.Components<T>());
+		}
+
 		public static void DontDestroyOnLoad(Object o)
 		{
 			var t = o is GameObject go ? go.transform : ((Component)o).transform;

@@ -42,6 +42,12 @@ namespace UnityEngine.SceneManagement
 			activeSceneChanged?.Invoke(old, active);
 		}
 
+		internal static void Reset()
+		{
+			activeSceneChanged = null;
+			pending = null;
+		}
+
 		public static void Start(string sceneName)
 		{
 			LoadScene(sceneName);
