@@ -103,7 +103,9 @@ public class JobTests : GameTest
 		Assert.All(cities, c => Assert.True(c.transform.position.z > Hero.transform.position.z - 37));
 		Assert.InRange(Object.FindObjectsOfType<BlockChange>().Length, 10, 100);
 		Assert.InRange(RenderSettings.fogEndDistance, 30, 60);
-		Assert.NotEqual(Color.white, GameObject.Find("Sky").GetComponent<Image>().color);
+		var sky = GameObject.Find("Sky");
+		Assert.NotEqual(Color.white, sky.GetComponent<Image>().color);
+		Assert.InRange(sky.transform.localPosition.x, -20, -0.001f);
 	}
 
 	[Fact]
