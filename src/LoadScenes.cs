@@ -38,11 +38,13 @@ public class LoadScenes : MonoBehaviour {
         // Initialization runs to completion before the scene load is requested.
         yield return StartCoroutine(Initialize());
         yield return StartCoroutine(InitializeLevelAsync(sceneName, false));
+        AssetBundleManager.onDownloadingProgress -= LoadProgress;
+        Destroy(gameObject);
     }
 
     protected IEnumerator Initialize() {
         // Keeps this object alive through the scene switch, so its coroutines and progress handler
-        // keep running.
+        // keep running until the level is loaded.
         DontDestroyOnLoad(gameObject);
         var url = "/AssetBundles/" + Utility.GetPlatformName() + "/";
         AssetBundleManager.SetSourceAssetBundleDirectory(url);

@@ -241,6 +241,7 @@ public class test2 : MonoBehaviour
 	/// </summary>
 	private void RewardClosed()
 	{
+		rewardClosed = true;
 		if (rewardSuccess) {
 		ButtonController.instance.ContinueButton ();
 					
@@ -256,6 +257,8 @@ public class test2 : MonoBehaviour
 		
 		rew_flag = true;
 		rew_t1 = System.DateTime.Now;
+		rewardSuccess = false;
+		rewardClosed = false;
 	}
 	void Rew_Finish()
 	{

@@ -157,9 +157,14 @@ public class RuleTests : GameTest
 		Hero.HeartCount = 1;
 		Hit();
 		Hero.Rew_Start();
+		GameObject.Find(listener).SendMessage("OnRewardedVideoSuccess", 1);
+		GameObject.Find(listener).SendMessage("OnRewardedVideoClosed");
+		Assert.Equal(1, Hero.HeartCount);
+		Hero.Rew_Start();
 		GameObject.Find(listener).SendMessage("OnRewardedVideoClosed");
 		Assert.False(Shown("ContinueUI"));
-		Assert.Equal(0, Hero.HeartCount);
+		Assert.Equal(1, Hero.HeartCount);
+		Assert.True(Shown("WinUI") || Shown("LoseUI"));
 		Do("press Restart", "wait 1.2");
 		Hero.HeartCount = 1;
 		Hit();
