@@ -8,11 +8,11 @@ using UnityEngine.UI;
 
 
 public class LoadScenes : MonoBehaviour {
-    [Header(("Load local?"))]
+    [Header("Load local?")]
     public bool local;
     public static bool _local;
 
-    [Header(("Settings"))]
+    [Header("Settings")]
     public string sceneAssetBundle;
     public string sceneName;
 
