@@ -444,7 +444,7 @@ public class test2 : MonoBehaviour
 	/// Refills energy by TimeEnergyUp each frame while time is not slowed. The value can go past 1
 	/// for one frame before it is clamped.
 	/// </summary>
-	private void EnergyRepsawn()
+	private void EnergyRespawn()
 	{
 		if (!slowTime) {
 			if (TimeEnergy < 1f) {
@@ -563,12 +563,12 @@ public class test2 : MonoBehaviour
 	}
 
 
-void AnalityDistance()
+void AnalyticsDistance()
 	{
 
-		Dictionary<string, string> temp = new Dictionary<string, string>();
-		temp.Add ("distance", distanceCount.ToString ());
-		EventManager.Custom ("Distance_gone", temp);
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
+		parameters.Add ("distance", distanceCount.ToString ());
+		EventManager.Custom ("Distance_gone", parameters);
 		print ("Distance_Gone - " + distanceCount.ToString ());
 	}
 
@@ -586,7 +586,7 @@ void AnalityDistance()
 
 		// Only one milestone is reported per tick, even if several thresholds were crossed.
 		if (Distance >= distanceCount) {
-			AnalityDistance ();
+			AnalyticsDistance ();
 			distanceCount += distanceCountStep;
 		
 		}
@@ -650,7 +650,7 @@ void AnalityDistance()
 
 	void Update()
 	{
-		EnergyRepsawn();
+		EnergyRespawn();
 		EnergyDown();
 		CheckExit();
 
