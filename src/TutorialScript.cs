@@ -17,7 +17,7 @@ public class TutorialScript : MonoBehaviour {
 	public bool FinishTutor;
 	bool scream;
 	public bool slow;
-	float temp;
+	float slowTimeScale;
 
 	// Use this for initialization
 	void Start () 
@@ -88,10 +88,10 @@ public class TutorialScript : MonoBehaviour {
 			// reach zero.
 			if(Time.timeScale > 0.95f)
 			{
-				temp = Time.timeScale;
+				slowTimeScale = Time.timeScale;
 			}
-			temp -= 0.1f;
-			if(temp < 0)
+			slowTimeScale -= 0.1f;
+			if(slowTimeScale < 0)
 			{
 				Time.timeScale = 0;
 				Block.tag = "ClickableBlock";
@@ -100,7 +100,7 @@ public class TutorialScript : MonoBehaviour {
 			}
 			else
 			{
-				Time.timeScale = temp;
+				Time.timeScale = slowTimeScale;
 			}
 		}
 	}
