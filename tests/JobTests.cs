@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of JOBS.md, played from the start as a player would.
+/// One test a job of the game, played from the start as a player would.
 /// </summary>
 public class JobTests : GameTest
 {
